@@ -161,6 +161,10 @@ public class GameManager : MonoBehaviour
 	{
 		GetComponent<AudioSource>().PlayOneShot(ctEnemysSound, 1);
 	}
+	public virtual void PlaySeventhVoiceSound()
+	{
+		GetComponent<AudioSource>().PlayOneShot(theresTooManyOfThemSound, 1);
+	}
 
 	public virtual void loadResources()
 	{
@@ -206,7 +210,7 @@ public class GameManager : MonoBehaviour
 
 	public virtual void LateUpdate()
 	{
-		if (m_LastFrameShot == Time.frameCount)
+		if (m_LastFrameShot == Time.frameCount - 1)
 			muzzleFlash.enabled = true;
 		else
 			muzzleFlash.enabled = false;
