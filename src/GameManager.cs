@@ -117,6 +117,7 @@ public class GameManager : MonoBehaviour
 		guiSkin.customStyles[1].fontSize = (int)(SH * 0.052f);
 		guiSkin.customStyles[2].fontSize = (int)(SW * 0.02f);
 		isPause = false;
+		bestScore = PlayerPrefs.GetInt("bestScore");
 
 		if (PlayerPrefs.GetString("SoundOn") == "True")
 		{

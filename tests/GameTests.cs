@@ -7,7 +7,7 @@ using Xunit;
 // Plays the game through the example's scene and frames, and reads what the engine stand-in shows.
 public class GameTests
 {
-	const string Fire = "click 740 100", Scope = "click 760 250";
+	const string Fire = "click 740 100", Scope = "click 760 250", Pause = "click 760 450";
 	readonly StringWriter output = new StringWriter();
 
 	public GameTests()
@@ -150,5 +150,82 @@ public class GameTests
 		string off = Play(Scope, "");
 		Assert.Contains("Player field of view 40", off);
 		Assert.Contains("draw texTargetPointer", off);
+	}
+
+	[Fact]
+	public void HudDrawsScoreBestAndHealthEveryFrame()
+	{
+		PlayerPrefs.SetInt("bestScore", 40);
+		Load("True");
+		string frames = Play("", "");
+		foreach (string shown in new[] { "label Score : 0", "label Best : 40", "draw clockFG", "draw clockBG" })
+			Assert.Equal(3, frames.Split(shown).Length);
+	}
+
+	[Fact]
+	public void PauseStopsTheSoundsAndItsDialogResumesRestartsOrLeaves()
+	{
+		Load("True");
+		Assert.Contains("Unity ad", Play(Pause));
+		string paused = Play("");
+		foreach (string shown in new[] { "HeliAudio off", "Player sounds stopped", "draw game-paused" })
+			Assert.Contains(shown, paused);
+		Assert.DoesNotContain("draw texFire", paused);
+		Assert.Contains("HeliAudio on", Play("click 400 250"));
+		Assert.False(GameManager.isPause);
+		GameManager game = Load("False");
+		Assert.DoesNotContain("HeliAudio on", Play(Pause, "", "click 400 250"));
+		Assert.Contains("loading indicator\nload level 1", Play(Pause, "click 500 170"));
+		Assert.NotSame(game, Program.Game);
+		Play(Pause);
+		Assert.False(Program.Play("click 290 170"));
+		Assert.Contains("load level 0\nAdMob ad", Play());
+	}
+
+	[Fact]
+	public void DeathShowsOneAdAndTheGameOverScreenAndKeepsTheBestScore()
+	{
+		PlayerPrefs.SetInt("bestScore", 0);
+		Load("True");
+		Shoot(1);
+		Play("wait 1.1");
+		Shoot(1);
+		GameManager.currentHealth = 0;
+		string dead = Play("", "", "");
+		Assert.Single(dead.Split('\n'), line => line == "Unity ad");
+		Assert.Contains("Player muted", dead);
+		Assert.Contains("draw game-over-bg", dead);
+		Assert.Equal(20, PlayerPrefs.GetInt("bestScore"));
+		Assert.Contains("load level 1", Play("click 500 210"));
+		Shoot(1);
+		GameManager.currentHealth = 0;
+		Play("");
+		Assert.Equal(20, PlayerPrefs.GetInt("bestScore"));
+		Assert.False(Program.Play("click 290 210"));
+	}
+
+	[Fact]
+	public void RocketFireShowsTheExplosionInTheNextFrame()
+	{
+		Load("True");
+		ZombiesAI.isRocketFire = true;
+		string shown = Play("");
+		Assert.Contains("Explosion on", shown);
+		Assert.Contains("Explosion particles", shown);
+		Assert.False(ZombiesAI.isRocketFire);
+	}
+
+	[Fact]
+	public void ShakeEnablesTheHeadbobberOneTimeInThree()
+	{
+		GameManager game = Load("True");
+		int enabled = 0;
+		for (int i = 0; i < 300; i++)
+		{
+			game.script.enabled = false;
+			game.shake();
+			enabled += game.script.enabled ? 1 : 0;
+		}
+		Assert.InRange(enabled, 60, 140);
 	}
 }
