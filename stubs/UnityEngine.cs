@@ -20,6 +20,14 @@ namespace UnityEngine
 
 		public static void Show(string line) => Console.WriteLine(line);
 
+		// Sets a value that the screen or speaker shows, with a line when it changes.
+		internal static void Change<T>(ref T field, T value, string line)
+		{
+			if (!Equals(field, value))
+				Show(line);
+			field = value;
+		}
+
 		public static List<T> Find<T>() => scene.Where(o => o.activeSelf).SelectMany(o => o.components).OfType<T>().ToList();
 
 		// Unloads the scene, as a level load does, lets build make the next one and starts its scripts.
@@ -171,12 +179,7 @@ namespace UnityEngine
 		public bool enabled
 		{
 			get => shown;
-			set
-			{
-				if (value != shown)
-					Engine.Show(gameObject.name + (value ? " shown" : " hidden"));
-				shown = value;
-			}
+			set => Engine.Change(ref shown, value, gameObject.name + (value ? " shown" : " hidden"));
 		}
 	}
 
@@ -219,12 +222,7 @@ namespace UnityEngine
 		public bool mute
 		{
 			get => muted;
-			set
-			{
-				if (value != muted)
-					Engine.Show(gameObject.name + (value ? " muted" : " unmuted"));
-				muted = value;
-			}
+			set => Engine.Change(ref muted, value, gameObject.name + (value ? " muted" : " unmuted"));
 		}
 
 		public void PlayOneShot(AudioClip clip, float volumeScale)
@@ -247,12 +245,7 @@ namespace UnityEngine
 		public float fieldOfView
 		{
 			get => view;
-			set
-			{
-				if (value != view)
-					Engine.Show(gameObject.name + " field of view " + value);
-				view = value;
-			}
+			set => Engine.Change(ref view, value, gameObject.name + " field of view " + value);
 		}
 
 		// Straight ahead (+z) from the camera: the scripts ask only for the viewport's centre.
