@@ -280,15 +280,15 @@ public class GameManager : MonoBehaviour
 		GUI.Label(new Rect(SH * 0.01f, SH * 0.07f, SH * 0.2f, SH * 0.2f), "Score : " + score, guiSkin.customStyles[2]);
 		GUI.Label(new Rect(SH * 0.01f, SH * 0.12f, SH * 0.2f, SH * 0.2f), "Best : " + PlayerPrefs.GetInt("bestScore"), guiSkin.customStyles[2]);
 		
-		float temp;
+		float healthBarWidth;
 		if (MAX_HEALTH == INITIAL_HEALTH)
-			temp = currentHealth / 100 * btnHealthWidth / 1.19f;
+			healthBarWidth = currentHealth / 100 * btnHealthWidth / 1.19f;
 		else
 		{
 			currentHealth = MAX_HEALTH;
-			temp = currentHealth / 1000 * btnHealthWidth / 1.19f;//由于纹理图片分割不均匀，需要进行调整;
+			healthBarWidth = currentHealth / 1000 * btnHealthWidth / 1.19f;//由于纹理图片分割不均匀，需要进行调整;
 		}
-		GUI.DrawTexture(new Rect(SH * 0.059f, btnHealthY + btnHealthY * 1.8f, temp, btnHealthHeight - btnHealthHeight * 1.6f), clockFG);
+		GUI.DrawTexture(new Rect(SH * 0.059f, btnHealthY + btnHealthY * 1.8f, healthBarWidth, btnHealthHeight - btnHealthHeight * 1.6f), clockFG);
 		GUI.DrawTexture(new Rect(btnHealthX, btnHealthY, btnHealthWidth, btnHealthHeight), clockBG);
 		if (isPause == true && currentHealth > 0)
 		{
@@ -492,13 +492,13 @@ public class GameManager : MonoBehaviour
 		hit.collider.gameObject.GetComponent<Animation>().Play("StandingGetHit");
 		if (hit.collider.gameObject.GetComponent<Animation>().IsPlaying("daying") == false)
 		{
-			int a = Random.Range(0, 3);
+			int hitSoundIndex = Random.Range(0, 3);
 			score += 10;
-			if (a == 0)
+			if (hitSoundIndex == 0)
 				GetComponent<AudioSource>().PlayOneShot(hit1EnemyDownSound, 1);
-			else if (a == 1)
+			else if (hitSoundIndex == 1)
 				GetComponent<AudioSource>().PlayOneShot(hit2GoodShotCommanderSound, 1);
-			else if (a == 2)
+			else if (hitSoundIndex == 2)
 				GetComponent<AudioSource>().PlayOneShot(hit3WellDoneSound, 1);
 		}
 		hit.collider.gameObject.GetComponent<Animation>()["daying"].layer = 4;
@@ -517,13 +517,13 @@ public class GameManager : MonoBehaviour
 		Destroy(fireEffect, 0.25f);
 		if (hit.collider.gameObject.GetComponent<Animation>().IsPlaying("Daying_on_back") == false)
 		{
-			int a = Random.Range(0, 3);
+			int hitSoundIndex = Random.Range(0, 3);
 			score += 10;
-			if (a == 0)
+			if (hitSoundIndex == 0)
 				GetComponent<AudioSource>().PlayOneShot(hit1EnemyDownSound, 1);
-			else if (a == 1)
+			else if (hitSoundIndex == 1)
 				GetComponent<AudioSource>().PlayOneShot(hit2GoodShotCommanderSound, 1);
-			else if (a == 2)
+			else if (hitSoundIndex == 2)
 				GetComponent<AudioSource>().PlayOneShot(hit3WellDoneSound, 1);
 		}
 		hit.collider.gameObject.GetComponent<Animation>()["Daying_on_back"].layer = 4;
